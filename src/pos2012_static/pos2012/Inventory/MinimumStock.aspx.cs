@@ -12,7 +12,7 @@ using System.Text;
 using System.IO;
 
 using POSMySQL.POSControl;
-using MySql.Data.MySqlClient;
+using MySqlConnector;
 using ClsWebInventory;
 using pRoMiSeLanguage;
 using InventoryStockCount;
@@ -107,7 +107,7 @@ public partial class Inventory_MinimumStock : System.Web.UI.Page
 
     protected void ExportExcelClick(object sender, EventArgs e)
     {
-        DataTable dtExport = (DataTable)Session["dtExportExcel"];
+        DataTable dtExport = (DataTable)Session["dtExport"];
         
         ExportDataTableToCSV.ExportDataToCSV(dtExport, "minimum stock");
 
