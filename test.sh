@@ -28,7 +28,8 @@ check "e: export" "$CSV" '*Content-Type: text/csv*filename="minimum stock.csv"*'
 check "b: Thai" "$(get "?StaffID=5&StaffRoleID=2&LangID=2")" '*สินค้าคงคลังขั้นต่ำ*ขาด* 200'
 check "c: default inventory" "$(get "?StaffID=5&StaffRoleID=9&LangID=1")" '*id="ddlInv"><option value="1">Main Shop</option></select>*'
 check "d: login redirect" "$(curl -s -o /dev/null -w '%{http_code} %{redirect_url}' $URL)" '302 http://127.0.0.1:8080/Login.aspx'
-check "f: bad staff id" "$(get "?StaffID=abc&StaffRoleID=2&LangID=1") $(cat $LOGS/MinimumStock.log)" '*Store C</option>* 200 *PageLoad: System.FormatException*'
+check "f: bad staff id" "$(get "?StaffID=abc&StaffRoleID=2&LangID=1") $(cat $LOGS/MinimumStock.log)" '*<div id="require_var"></div>*Store C</option>* 200 *PageLoad: System.FormatException*'
+check "g: connection closed" "$(mariadb -uroot -S "$POS_DATA/sock" -Ne "SHOW STATUS LIKE 'Threads_connected'")" $'*\t2'
 
 kill $(cat "$POS_DATA/pids")
 wait

@@ -56,19 +56,19 @@ public partial class Inventory_MinimumStock : System.Web.UI.Page
             {
                 conn = dbUtil.EstablishConnection();
                  
-                StringBuilder varJson = new StringBuilder();
-                varJson.Append("{");
-                varJson.Append("\"staffId\":" + Request.Params.Get("StaffID"));
-                varJson.Append(",\"staffRole\":" + Request.Params.Get("StaffRoleID"));
-                varJson.Append(",\"dbShopId\":" + dbShopId);
-                varJson.Append(",\"langId\":" + Request.Params.Get("LangID"));
-                varJson.Append("}");
-
-                require_var.InnerHtml = "<script type=\"text/javascript\"> require_var = " + varJson.ToString()+ "</script>";
-
                 staffId = Int32.Parse(Request.Params.Get("StaffID"));
                 staffRole = Int32.Parse(Request.Params.Get("StaffRoleID"));
                 langId = Int32.Parse(Request.Params.Get("LangID"));
+
+                StringBuilder varJson = new StringBuilder();
+                varJson.Append("{");
+                varJson.Append("\"staffId\":" + staffId);
+                varJson.Append(",\"staffRole\":" + staffRole);
+                varJson.Append(",\"dbShopId\":" + dbShopId);
+                varJson.Append(",\"langId\":" + langId);
+                varJson.Append("}");
+
+                require_var.InnerHtml = "<script type=\"text/javascript\"> require_var = " + varJson.ToString()+ "</script>";
             }
             catch (Exception err)
             {
@@ -86,6 +86,7 @@ public partial class Inventory_MinimumStock : System.Web.UI.Page
                 CreateDataTableExcel();
 
             }
+            conn.Close();
         }
         else
         {
