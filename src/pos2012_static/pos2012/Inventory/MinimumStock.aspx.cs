@@ -149,11 +149,11 @@ public partial class Inventory_MinimumStock : System.Web.UI.Page
     #region Translate
     protected void Translate()
     {
-        string physicalPath = "Language_03.xml";
+        string fileName = "Language_03.xml";
 
         string path = Request.PhysicalApplicationPath;
 
-        path = path + @"\Resources\" + physicalPath;
+        path = path + @"\Resources\" + fileName;
 
         List<Language_Data> llang = new List<Language_Data>();
 
