@@ -155,9 +155,7 @@ public partial class Inventory_MinimumStock : System.Web.UI.Page
 
         path = path + @"\Resources\" + fileName;
 
-        List<Language_Data> llang = new List<Language_Data>();
-
-        llang = pRoMiSeLanguage.pRoMiSeLanguage.ListLangInfo(20007, 1, -1, langId, path);
+        List<Language_Data> llang = pRoMiSeLanguage.pRoMiSeLanguage.ListLangInfo(20007, 1, -1, langId, path);
         int i = 1;
         foreach (Language_Data l in llang)
         {
